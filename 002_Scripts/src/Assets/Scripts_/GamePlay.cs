@@ -426,6 +426,11 @@ public partial class GamePlay : MonoBehaviour
 		
 	}
 
+	private void applyImgTexture(Sprite tetSprite, ref Texture2D texture)
+	{
+		texture = tetSprite.texture;
+	}
+
 	private void setSprite()
 	{
 		int count = 1;
