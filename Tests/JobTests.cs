@@ -139,6 +139,8 @@ public class JobTests
 		Assert.False(Find("Excellent").activeSelf);
 		Assert.Equal("sound: Select" + category + "Vehicles\n", Tap(null, "Sound"));
 		Assert.StartsWith("sound: Select", Tap(null, "Refresh"));
+		string[] shown = Enumerable.Range(0, 50).SelectMany(round => { Tap(null, "Refresh"); return GamePictures().Select(picture => Shown(picture.name).name).ToArray(); }).ToArray();
+		Assert.All(new[] { "Air", "Land", "Rail", "Water" }.SelectMany(folder => Pictures("Textures/GameSelectionImages/" + folder)), picture => Assert.Contains(picture, shown));
 	}
 
 	[Fact]

@@ -640,14 +640,14 @@ public partial class GamePlay : MonoBehaviour
 	private string[] getRandomStringArray(string name, int type)
 	{
 		Sprite[] spls = getAllResource(name);
-		var r = UnityEngine.Random.Range(0, spls.Length - 1);
-		var r2 = UnityEngine.Random.Range(0, spls.Length - 1);
+		var r = UnityEngine.Random.Range(0, spls.Length);
+		var r2 = UnityEngine.Random.Range(0, spls.Length);
 		while (r == r2)
-			r2 = UnityEngine.Random.Range(0, spls.Length - 1);
+			r2 = UnityEngine.Random.Range(0, spls.Length);
 
-		var r3 = UnityEngine.Random.Range(0, spls.Length - 1);
+		var r3 = UnityEngine.Random.Range(0, spls.Length);
 		while ((r == r3) || r2 == r3)
-			r3 = UnityEngine.Random.Range(0, spls.Length - 1);
+			r3 = UnityEngine.Random.Range(0, spls.Length);
 		string[] dataArray;
 		if (type < 3)
 		{
