@@ -28,7 +28,7 @@ public partial class GamePlay : MonoBehaviour
 	private AudioSource audio;
 	RuntimePlatform platform = Application.platform;
 	private bool startTimer;
-	private string[] answareString;
+	private string[] answerString;
 	private string[] correctString=new string[3];
 
 	private string playString="Air";
@@ -323,12 +323,12 @@ public partial class GamePlay : MonoBehaviour
 		
 		if (isAnsClick)
 		{
-			bool isAnswareAvailable = false;
-			foreach (var an in answareString)
+			bool isAnswerAvailable = false;
+			foreach (var an in answerString)
 			{
 				if (spl.name == an)
 				{
-					isAnswareAvailable = true;
+					isAnswerAvailable = true;
 					for (int i = 0; i < correctString.Length; i++)
 					{
 						if (string.IsNullOrEmpty(correctString[i]))
@@ -341,7 +341,7 @@ public partial class GamePlay : MonoBehaviour
 					}
 				}
 			}
-			if(isAnswareAvailable)
+			if(isAnswerAvailable)
 			{
 				borderColor = Color.green;
 				playSound("Clapping");
@@ -542,7 +542,7 @@ public partial class GamePlay : MonoBehaviour
 
 			case "Air":
 				data = getRandomStringArray("Air", 1);
-				answareString = data;
+				answerString = data;
 				loadData.Add(data[0], "Air");
 				loadData.Add(data[1], "Air");
 				loadData.Add(data[2], "Air");
@@ -560,7 +560,7 @@ public partial class GamePlay : MonoBehaviour
 
 			case "Land":
 				data = getRandomStringArray("Land", 1);
-				answareString = data;
+				answerString = data;
 				loadData.Add(data[0], "Land");
 				loadData.Add(data[1], "Land");
 				loadData.Add(data[2], "Land");
@@ -580,7 +580,7 @@ public partial class GamePlay : MonoBehaviour
 				break;
 			case "Rail":
 				data = getRandomStringArray("Rail", 1);
-				answareString = data;
+				answerString = data;
 				loadData.Add(data[0], "Rail");
 				loadData.Add(data[1], "Rail");
 				loadData.Add(data[2], "Rail");
@@ -598,7 +598,7 @@ public partial class GamePlay : MonoBehaviour
                 break;
 			case "Water":
 				data = getRandomStringArray("Water", 1);
-				answareString = data;
+				answerString = data;
 				loadData.Add(data[0], "Water");
 				loadData.Add(data[1], "Water");
 				loadData.Add(data[2], "Water");
@@ -616,7 +616,7 @@ public partial class GamePlay : MonoBehaviour
 
 			default:
 				data = getRandomStringArray("Air", 1);
-				answareString = data;
+				answerString = data;
 				loadData.Add(data[0], "Air");
 				loadData.Add(data[1], "Air");
 				loadData.Add(data[2], "Air");
