@@ -66,14 +66,14 @@ public partial class GamePlay : MonoBehaviour
         setSprite();
 
 
-        setBlackBorder(GOAGI1,Color.black);
-        setBlackBorder(GOAGI2,Color.black);
-        setBlackBorder(GOAGI3,Color.black);
-        setBlackBorder(GOAGI4,Color.black);
-        setBlackBorder(GOAGI5,Color.black);
-        setBlackBorder(GOAGI6,Color.black);
-        setBlackBorder(GOAGI7,Color.black);
-        setBlackBorder(GOAGI8,Color.black);
+        setBorder(GOAGI1,Color.black);
+        setBorder(GOAGI2,Color.black);
+        setBorder(GOAGI3,Color.black);
+        setBorder(GOAGI4,Color.black);
+        setBorder(GOAGI5,Color.black);
+        setBorder(GOAGI6,Color.black);
+        setBorder(GOAGI7,Color.black);
+        setBorder(GOAGI8,Color.black);
 
 		Animator animatorGo1 = GOAGI1.GetComponentInChildren<Animator>();
 		Animator animatorGo2 = GOAGI2.GetComponentInChildren<Animator>();
@@ -122,35 +122,35 @@ public partial class GamePlay : MonoBehaviour
 
 					if (checkTouch(Input.mousePosition) == "AGI1")
 					{
-						setBlackBorder(GOAGI1,Color.green,true);
+						setBorder(GOAGI1,Color.green,true);
 					}
 					else if (checkTouch(Input.mousePosition) == "AGI2")
 					{
-						setBlackBorder(GOAGI2,Color.green,true);
+						setBorder(GOAGI2,Color.green,true);
 					}
 					else if (checkTouch(Input.mousePosition) == "AGI3")
 					{
-						setBlackBorder(GOAGI3,Color.green,true);
+						setBorder(GOAGI3,Color.green,true);
 					}
 					else if (checkTouch(Input.mousePosition) == "AGI4")
 					{
-						setBlackBorder(GOAGI4,Color.green,true);
+						setBorder(GOAGI4,Color.green,true);
 					}
 					else if (checkTouch(Input.mousePosition) == "AGI5")
 					{
-						setBlackBorder(GOAGI5,Color.green,true);
+						setBorder(GOAGI5,Color.green,true);
 					}
 					else if (checkTouch(Input.mousePosition) == "AGI6")
 					{
-						setBlackBorder(GOAGI6,Color.green,true);
+						setBorder(GOAGI6,Color.green,true);
 					}
 					else if (checkTouch(Input.mousePosition) == "AGI7")
 					{
-						setBlackBorder(GOAGI7,Color.green,true);
+						setBorder(GOAGI7,Color.green,true);
 					}
 					else if (checkTouch(Input.mousePosition) == "AGI8")
 					{
-						setBlackBorder(GOAGI8,Color.green,true);
+						setBorder(GOAGI8,Color.green,true);
 					}
 					else if(checkTouch(Input.mousePosition)=="Refresh")
 					{
@@ -205,35 +205,35 @@ public partial class GamePlay : MonoBehaviour
                             
 						if (checkTouch(Input.GetTouch(0).position) == "AGI1")
 						{
-							setBlackBorder(GOAGI1,Color.green,true);
+							setBorder(GOAGI1,Color.green,true);
 						}
 						else if (checkTouch(Input.GetTouch(0).position) == "AGI2")
 						{
-							setBlackBorder(GOAGI2,Color.green,true);
+							setBorder(GOAGI2,Color.green,true);
 						}
 						else if (checkTouch(Input.GetTouch(0).position) == "AGI3")
 						{
-							setBlackBorder(GOAGI3,Color.green,true);
+							setBorder(GOAGI3,Color.green,true);
 						}
 						else if (checkTouch(Input.GetTouch(0).position) == "AGI4")
 						{
-							setBlackBorder(GOAGI4,Color.green,true);
+							setBorder(GOAGI4,Color.green,true);
 						}
 						else if (checkTouch(Input.GetTouch(0).position) == "AGI5")
 						{
-							setBlackBorder(GOAGI5,Color.green,true);
+							setBorder(GOAGI5,Color.green,true);
 						}
 						else if (checkTouch(Input.GetTouch(0).position) == "AGI6")
 						{
-							setBlackBorder(GOAGI6,Color.green,true);
+							setBorder(GOAGI6,Color.green,true);
 						}
 						else if (checkTouch(Input.GetTouch(0).position) == "AGI7")
 						{
-							setBlackBorder(GOAGI7,Color.green,true);
+							setBorder(GOAGI7,Color.green,true);
 						}
 						else if (checkTouch(Input.GetTouch(0).position) == "AGI8")
 						{
-							setBlackBorder(GOAGI8,Color.green,true);
+							setBorder(GOAGI8,Color.green,true);
 						}
 						else if(checkTouch(Input.GetTouch(0).position)=="Refresh")
 						{
@@ -317,7 +317,7 @@ public partial class GamePlay : MonoBehaviour
 
 	}
 	
-	private  void setBlackBorder(GameObject goImg, Color borderColor, bool isAnsClick = false)
+	private  void setBorder(GameObject goImg, Color borderColor, bool isAnsClick = false)
 	{
 		Sprite spl = goImg.GetComponent<SpriteRenderer>().sprite;
 		
