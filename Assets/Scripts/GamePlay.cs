@@ -418,17 +418,17 @@ public partial class GamePlay : MonoBehaviour
 		return string.Empty;
 	}
 
-	private void applyTexture(GameObject gImage, Sprite tetSprite)
+	private void applyTexture(GameObject gImage, Sprite sprite)
 	{
 		SpriteRenderer cur = gImage.GetComponent<SpriteRenderer>();
         
-        cur.sprite = tetSprite;
+        cur.sprite = sprite;
 		
 	}
 
-	private void applyImgTexture(Sprite tetSprite, ref Texture2D texture)
+	private void applyImgTexture(Sprite sprite, ref Texture2D texture)
 	{
-		texture = tetSprite.texture;
+		texture = sprite.texture;
 	}
 
 	private void setSprite()

@@ -164,11 +164,11 @@ public class Learn : MonoBehaviour
 	}
 	
 		
-	private void applyDisplayNameObject(Sprite tetSprite)
+	private void applyDisplayNameObject(Sprite sprite)
 	{
 		SpriteRenderer cur = DisplayNameObject.GetComponent<SpriteRenderer>();
         
-        cur.sprite = tetSprite;
+        cur.sprite = sprite;
 		
 	}
 
@@ -199,15 +199,15 @@ public class Learn : MonoBehaviour
 	}
 
 	
-	private void applyTexture(Sprite tetSprite)
+	private void applyTexture(Sprite sprite)
 	{
 		SpriteRenderer cur = DisplayObject.GetComponent<SpriteRenderer>();
         
-        cur.sprite = tetSprite;
+        cur.sprite = sprite;
 		 Animator anim = cur.GetComponentInChildren<Animator>();
 		anim.Play(0);
 		
-		PlaySoundName = tetSprite.name;
+		PlaySoundName = sprite.name;
 		
 		playSound(PlaySoundName);
 	}
