@@ -212,11 +212,11 @@ public class Learn : MonoBehaviour
 		playSound(PlaySoundName);
 	}
 
-	private void checkAndApplySelection(bool next = false)
+	private void checkAndApplySelection(bool isBackButton = false)
 	{
 		timeLimit =1.3f;
 		startTimer = true;
-		setSprites(next);
+		setSprites(isBackButton);
 	}
 	
 	private Sprite[] getAllResource()
